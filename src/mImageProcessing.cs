@@ -312,10 +312,11 @@ namespace ConsoleApp1
 
             for (int i = 0; i < no_thres; i++)
             {
-                // Each class takes only the values strictly between its two limits, so the
-                // thresholds, 0 and the maximum fall in no class. For example, Th_Set = {100} with
-                // a maximum of 200 gives the classes 1..99 and 101..199.
-                for (int j = Th_Set_Ext[i] + 1; j < Th_Set_Ext[i + 1]; j++)
+                // Each class takes the values above its lower limit up to and including its upper
+                // limit, so a value equal to a threshold falls in the lower class, as in
+                // ImageBinarization. For example, Th_Set = {100} with a maximum of 200 gives the
+                // classes 1..100 and 101..200.
+                for (int j = Th_Set_Ext[i] + 1; j <= Th_Set_Ext[i + 1]; j++)
                 {
                     P[i] += pixel_number[j]; //+1 means that we should start from the next element in array
 
@@ -325,7 +326,7 @@ namespace ConsoleApp1
             double[] mu = new double[no_thres];
             for (int i = 0; i < no_thres; i++)
             {
-                for (int j = Th_Set_Ext[i] + 1; j < Th_Set_Ext[i + 1]; j++)
+                for (int j = Th_Set_Ext[i] + 1; j <= Th_Set_Ext[i + 1]; j++)
                 {
                     // If a class holds no pixels, P[i] is 0 and this gives NaN. A NaN coefficient
                     // never passes the "greater than" test in OtsuImageBinarization, so that
@@ -336,9 +337,8 @@ namespace ConsoleApp1
             }
 
             double muT = 0;
-            // The total mean stops before LargestMatValue, which leaves out the brightest level,
-            // the same way the classes do.
-            for (int i = 0; i < LargestMatValue; i++)
+            // The total mean runs up to and including LargestMatValue, the brightest level.
+            for (int i = 0; i <= LargestMatValue; i++)
             {
                 muT += i * pixel_number[i];
             }
@@ -346,7 +346,7 @@ namespace ConsoleApp1
             double[] sigmaB = new double[no_thres];
             for (int i = 0; i < no_thres; i++)
             {
-                for (int j = Th_Set_Ext[i] + 1; j < Th_Set_Ext[i + 1]; j++)
+                for (int j = Th_Set_Ext[i] + 1; j <= Th_Set_Ext[i + 1]; j++)
                 {
                     sigmaB[i] += (j - mu[i]) * (j - mu[i]) * ((pixel_number[j]) / P[i]);
 
@@ -512,8 +512,7 @@ namespace ConsoleApp1
         }
 
         /// <summary>
-        /// Widths add and heights must match, as far as mMatrix allows. The result is always
-        /// opaque, because the alpha plane built here is not written.
+        /// Widths add and heights must match, as far as mMatrix allows. Alpha is kept.
         /// </summary>
         public Bitmap Append2Image_X_Axis(Bitmap LeftImage, Bitmap RightImage)
         {
@@ -552,8 +551,7 @@ namespace ConsoleApp1
 
 
         /// <summary>
-        /// Heights add and widths must match, as far as mMatrix allows. The result is always
-        /// opaque, because the alpha plane built here is not written.
+        /// Heights add and widths must match, as far as mMatrix allows. Alpha is kept.
         /// </summary>
         public Bitmap Append2Image_Y_Axis(Bitmap TopImage, Bitmap DownImage)
         {
@@ -588,8 +586,7 @@ namespace ConsoleApp1
         }
 
         /// <summary>
-        /// The list order must be red, green, blue, alpha, each [row, column]. Alpha is ignored and
-        /// every pixel gets 255.
+        /// The list order must be red, green, blue, alpha, each [row, column].
         /// </summary>
         public Bitmap ConvertRgbMatricesToImage(List<int[,]> RgbImMat)
         {
@@ -606,7 +603,7 @@ namespace ConsoleApp1
             {
                 for (int j = 0; j < N; j++)
                 {
-                    RgbImage.SetPixel(j, i, Color.FromArgb(255, RedImMat[i, j], GreenImMat[i, j], BlueImMat[i, j]));
+                    RgbImage.SetPixel(j, i, Color.FromArgb(AlphaImMat[i, j], RedImMat[i, j], GreenImMat[i, j], BlueImMat[i, j]));
                 }
             }
 

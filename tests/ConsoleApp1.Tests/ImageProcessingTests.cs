@@ -49,6 +49,7 @@ namespace ConsoleApp1.Tests
         [Theory]
         [InlineData(new[] { 50, 200 }, new[] { 80, 20 }, 200)]
         [InlineData(new[] { 50, 200 }, new[] { 20, 80 }, 50)] // the bright side is larger, so the image is reversed
+        [InlineData(new[] { 10, 100, 200 }, new[] { 30, 30, 40 }, 200)]
         public void OtsuSplitsTheLevelsAndMakesTheMinorityWhite(int[] levelSet, int[] percent, int whiteLevel)
         {
             int[,] levels = new int[20, 100];
@@ -78,17 +79,17 @@ namespace ConsoleApp1.Tests
             Bitmap first = new Bitmap(3, 2, PixelFormat.Format32bppArgb);
             first.SetPixel(2, 1, Color.FromArgb(255, 10, 20, 30));
             Bitmap second = new Bitmap(3, 2, PixelFormat.Format32bppArgb);
-            second.SetPixel(0, 0, Color.FromArgb(255, 40, 50, 60));
+            second.SetPixel(0, 0, Color.FromArgb(128, 40, 50, 60));
 
             Bitmap side = ip.Append2Image_X_Axis(first, second);
             Assert.Equal(new Size(6, 2), side.Size);
             Assert.Equal(Color.FromArgb(255, 10, 20, 30), side.GetPixel(2, 1));
-            Assert.Equal(Color.FromArgb(255, 40, 50, 60), side.GetPixel(3, 0));
+            Assert.Equal(Color.FromArgb(128, 40, 50, 60), side.GetPixel(3, 0));
 
             Bitmap under = ip.Append2Image_Y_Axis(first, second);
             Assert.Equal(new Size(3, 4), under.Size);
             Assert.Equal(Color.FromArgb(255, 10, 20, 30), under.GetPixel(2, 1));
-            Assert.Equal(Color.FromArgb(255, 40, 50, 60), under.GetPixel(0, 2));
+            Assert.Equal(Color.FromArgb(128, 40, 50, 60), under.GetPixel(0, 2));
         }
     }
 }
