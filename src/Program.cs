@@ -224,7 +224,20 @@ namespace ConsoleApp1
         static void Main(string[] args)
         {
             Stopwatch time = Stopwatch.StartNew();
-            Compute_MeanTextureDepth();
+            // ARCSLBP or LTP writes that feature dataset; with no argument the mean texture depth runs.
+            var pm2 = new mTexture();
+            if (args.Length > 0 && args[0] == "ARCSLBP")
+            {
+                pm2.ExtractData_Color_ARCSLBP();
+            }
+            else if (args.Length > 0 && args[0] == "LTP")
+            {
+                pm2.ExtractData_Color_LTP();
+            }
+            else
+            {
+                Compute_MeanTextureDepth();
+            }
             // The elapsed time includes the time spent waiting for console input.
             Console.WriteLine("Execution time = {0} (ms).", time.ElapsedMilliseconds);
             time.Stop();

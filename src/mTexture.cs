@@ -82,7 +82,9 @@ namespace ConsoleApp1
             
             int k = 5;
             int n = 625;
-            int NoOfTextures = 250; 
+            // Row layout: 18 colour values, then the 58-bin upper and the 58-bin lower ternary
+            // histograms. That is 134 features, with the label in column 134.
+            int NoOfTextures = 18 + 58 + 58;
             
             double[,] ExtractedData = new double[1, NoOfTextures + 1];
             
