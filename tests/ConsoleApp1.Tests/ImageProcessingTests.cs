@@ -21,7 +21,7 @@ namespace ConsoleApp1.Tests
             }
             levels[6, 7] = 250;
 
-            Bitmap filtered = ip.MedianFilterMeanPatch(ProgramRunner.GrayImage(levels), 1);
+            Bitmap filtered = ip.MedianFilterMeanPatch(ip.ConvertGrayScaleMatrixToGrayImage(levels), 1);
 
             Assert.Equal(new Size(15, 12), filtered.Size);
             // The border windows take in the mean padding, so only the inner pixels are checked.
@@ -37,7 +37,7 @@ namespace ConsoleApp1.Tests
         [Fact]
         public void BinarizationPutsAValueEqualToTheThresholdInTheDarkClass()
         {
-            Bitmap binary = ip.ImageBinarization(ProgramRunner.GrayImage(new int[,] { { 99, 100, 101 } }), 100);
+            Bitmap binary = ip.ImageBinarization(ip.ConvertGrayScaleMatrixToGrayImage(new int[,] { { 99, 100, 101 } }), 100);
 
             Assert.Equal(0, binary.GetPixel(0, 0).R);
             Assert.Equal(0, binary.GetPixel(1, 0).R);
@@ -65,7 +65,7 @@ namespace ConsoleApp1.Tests
                 }
             }
 
-            Bitmap binary = ip.OtsuImageBinarization(ProgramRunner.GrayImage(levels));
+            Bitmap binary = ip.OtsuImageBinarization(ip.ConvertGrayScaleMatrixToGrayImage(levels));
 
             for (x = 0; x < 100; x++)
             {

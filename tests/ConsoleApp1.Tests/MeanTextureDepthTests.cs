@@ -38,7 +38,7 @@ namespace ConsoleApp1.Tests
                 }
             }
             string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".bmp");
-            ProgramRunner.GrayImage(levels).Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
+            new mImageProcessing().ConvertGrayScaleMatrixToGrayImage(levels).Save(path, System.Drawing.Imaging.ImageFormat.Bmp);
 
             string output = ProgramRunner.RunMain(new string[0], path + "\n" + scale.ToString(CultureInfo.CurrentCulture) + "\n\n");
             File.Delete(path);

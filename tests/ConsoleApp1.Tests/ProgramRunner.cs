@@ -1,5 +1,4 @@
 using System;
-using System.Drawing;
 using System.IO;
 using System.Reflection;
 using Xunit;
@@ -30,19 +29,6 @@ namespace ConsoleApp1.Tests
                 Console.SetOut(oldOut);
             }
             return output.ToString();
-        }
-
-        public static Bitmap GrayImage(int[,] levels)
-        {
-            Bitmap image = new Bitmap(levels.GetLength(1), levels.GetLength(0));
-            for (int y = 0; y < levels.GetLength(0); y++)
-            {
-                for (int x = 0; x < levels.GetLength(1); x++)
-                {
-                    image.SetPixel(x, y, Color.FromArgb(255, levels[y, x], levels[y, x], levels[y, x]));
-                }
-            }
-            return image;
         }
     }
 }
