@@ -24,8 +24,10 @@ namespace ConsoleApp1
             Bitmap Img_Gray = pm3.ConvertToGrayScale(Img_Orig);
             // Median filter with 5*5 patch
             Bitmap Img_GrayMed = pm3.MedianFilterMeanPatch(Img_Gray, 5);
+            Img_Gray.Dispose();
             // Otsu Binarization
             Bitmap Img_Bin = pm3.OtsuImageBinarization(Img_GrayMed);
+            Img_GrayMed.Dispose();
             int Height = Img_Bin.Height;
             int Width = Img_Bin.Width;
             int[,] Img_BinMat = pm3.ConvertGrayImageToMatrix(Img_Bin);
@@ -34,10 +36,13 @@ namespace ConsoleApp1
             // non-zero.
             if (Img_BinMat[(Height / 2), (Width / 2)] == 0)
             {
-                Img_Bin = pm3.ReverseImage(Img_Bin);
+                Bitmap Img_BinRev = pm3.ReverseImage(Img_Bin);
+                Img_Bin.Dispose();
+                Img_Bin = Img_BinRev;
             }
             // get pavement selected binary image pMatrix
             Img_BinMat = pm3.ConvertGrayImageToMatrix(Img_Bin);
+            Img_Bin.Dispose();
 
             // Define Sobel operators        
             double[,] s_x = { { -1, 0, 1 }, { -2, 0, 2 }, { -1, 0, 1 } };
@@ -200,8 +205,16 @@ namespace ConsoleApp1
             }
             // With no boundary points this is 0/0 and rad_mean becomes NaN.
             double rad_mean = Rad_mean / Convert.ToDouble(Num_allboundaryPoints);
+            // A NaN radius cannot be drawn or classed.
+            if (Num_allboundaryPoints == 0)
+            {
+                Console.WriteLine("No patch boundary was found.");
+                Img_Orig.Dispose();
+                return;
+            }
 
             Bitmap Img_Circle = pm3.DrawCircle(Img_Orig, Convert.ToInt32(x_c), Convert.ToInt32(y_c), Convert.ToInt32(rad_mean), false, Color.Red, 1, Color.Red);
+            Img_Orig.Dispose();
 
             // scaleFactor is taken as millimetres per pixel, so radius is in mm.
             double radius = scaleFactor * rad_mean;

@@ -293,9 +293,9 @@ namespace ConsoleApp1
             // k thresholds split the range into k + 1 classes.
             int no_thres = Th_Set.Length + 1;
 
-            //insert 0 and L-1(largest value of pixels) as minimum and maximum limits for Th_set. We need this for CFG calculation
+            //insert -1 and L-1(largest value of pixels) as minimum and maximum limits for Th_set, so the first class starts at 0. We need this for CFG calculation
             int[] Th_Set_Ext = new int[Th_Set.Length + 2];
-            Th_Set_Ext[0] = 0;
+            Th_Set_Ext[0] = -1;
             // The upper limit is the brightest pixel actually present, not 255.
             Th_Set_Ext[Th_Set_Ext.Length - 1] = LargestMatValue;
 
@@ -315,7 +315,7 @@ namespace ConsoleApp1
                 // Each class takes the values above its lower limit up to and including its upper
                 // limit, so a value equal to a threshold falls in the lower class, as in
                 // ImageBinarization. For example, Th_Set = {100} with a maximum of 200 gives the
-                // classes 1..100 and 101..200.
+                // classes 0..100 and 101..200.
                 for (int j = Th_Set_Ext[i] + 1; j <= Th_Set_Ext[i + 1]; j++)
                 {
                     P[i] += pixel_number[j]; //+1 means that we should start from the next element in array
@@ -421,7 +421,9 @@ namespace ConsoleApp1
             // comes out white.
             if (NumberOfBrightPixles > 0.5 * OtsuthresholdImage.Width * OtsuthresholdImage.Height)
             {
-                OtsuthresholdImage = ReverseImage(OtsuthresholdImage);
+                Bitmap ReversedImage = ReverseImage(OtsuthresholdImage);
+                OtsuthresholdImage.Dispose();
+                OtsuthresholdImage = ReversedImage;
             }
 
 
@@ -473,7 +475,7 @@ namespace ConsoleApp1
         {
             int w = im.Width;
             int h = im.Height;
-            Bitmap grayScaleImage = new Bitmap(w, h);	// Bitmap grayscale image = new Bitmap(w, h);
+            Bitmap grayScaleImage;
 
             grayScaleImage = ConvertToGrayScale(im);//	Grid system:
                                                      // width	top-left(0,0)------->(w,0)
@@ -506,6 +508,7 @@ namespace ConsoleApp1
                     BinImage.SetPixel(x, y, binaryPixel);
                 }
             }
+            grayScaleImage.Dispose();
 
 
             return BinImage;
@@ -802,6 +805,7 @@ namespace ConsoleApp1
                 {
                     SolidBrush brsh = new SolidBrush(FillColor);
                     gfx.FillEllipse(brsh, Rect);
+                    brsh.Dispose();
                 }
             }
             return myMap;
@@ -823,6 +827,7 @@ namespace ConsoleApp1
                 {
                     SolidBrush brsh = new SolidBrush(FillColor);
                     gfx.FillEllipse(brsh, Rect);
+                    brsh.Dispose();
                 }
             }
             return myMap;
@@ -846,6 +851,8 @@ namespace ConsoleApp1
                 // The white fill goes over the white outline, giving a solid white block of width
                 // x height.
                 g.FillRectangle(brsh, Rect);
+                brsh.Dispose();
+                blackPen.Dispose();
 
             }
             return myMap;
@@ -866,6 +873,7 @@ namespace ConsoleApp1
                 //Remember order of width for image is (x,y,w,h) and order of width for rectangle is (x,y,w,h) 
                 //that is the same you dont need to change the order for drawing rectangle on an image
                 g.DrawRectangle(blackPen, Rect);
+                blackPen.Dispose();
 
 
             }

@@ -30,8 +30,8 @@ namespace ConsoleApp1
             // 128-bin repulsive histogram. That is 274 features, with the label in column 274.
             int NoOfTextures = 18 + 128 + 128;
             
-            // The table starts with one row of zeros, and every image adds one row below it.
-            double[,] ExtractedData = new double[1, NoOfTextures + 1];
+            // The table starts with no rows, and every image adds one row below it.
+            double[,] ExtractedData = new double[0, NoOfTextures + 1];
 
             for (int i = 0; i < k; i++)
             {
@@ -59,6 +59,8 @@ namespace ConsoleApp1
                     // The class index i is stored as the label.
                     XXX[0, NoOfTextures] = i;
                     ExtractedData = Obj_Mtr.Append_Two_Matrix_Yaxis(ExtractedData, XXX);
+                    ImageX.Dispose();
+                    ImageX_GS.Dispose();
                 }
             }
 
@@ -86,7 +88,7 @@ namespace ConsoleApp1
             // histograms. That is 134 features, with the label in column 134.
             int NoOfTextures = 18 + 58 + 58;
             
-            double[,] ExtractedData = new double[1, NoOfTextures + 1];
+            double[,] ExtractedData = new double[0, NoOfTextures + 1];
             
             for (int i = 0; i < k; i++)
                 {
@@ -109,6 +111,8 @@ namespace ConsoleApp1
                         }
                     XXX[0, NoOfTextures] = i;
                     ExtractedData = Obj_Mtr.Append_Two_Matrix_Yaxis(ExtractedData, XXX);
+                    ImageX.Dispose();
+                    ImageX_GS.Dispose();
                 }
             }
 
@@ -400,6 +404,10 @@ namespace ConsoleApp1
 
 
             int[] BlockList = new int[128];
+            for (int i = 0; i < 128; i++)
+            {
+                BlockList[i] = i;
+            }
             double[,] LBP_Hist_A = new double[1, 128];
             for (int i = 0; i < RowSize; i++)
             {

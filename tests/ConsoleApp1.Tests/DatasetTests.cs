@@ -51,15 +51,11 @@ namespace ConsoleApp1.Tests
             for (int c = 0; c < 2; c++)
             {
                 string[] lines = File.ReadAllLines(Path.Combine(resources, names[c]));
-                Assert.Equal(3126, lines.Length);
-                foreach (string value in lines[0].Split(','))
-                {
-                    Assert.Equal(0, double.Parse(value, CultureInfo.InvariantCulture));
-                }
-                for (int r = 1; r < lines.Length; r++)
+                Assert.Equal(3125, lines.Length);
+                for (int r = 0; r < lines.Length; r++)
                 {
                     string[] row = lines[r].Split(',');
-                    int label = (r - 1) / 625;
+                    int label = r / 625;
                     Assert.Equal(columns[c], row.Length);
                     Assert.Equal(label, double.Parse(row[columns[c] - 1], CultureInfo.InvariantCulture));
                     Assert.Equal(40 * label + 20, double.Parse(row[0], CultureInfo.InvariantCulture), 6);

@@ -50,6 +50,7 @@ namespace ConsoleApp1.Tests
         [InlineData(new[] { 50, 200 }, new[] { 80, 20 }, 200)]
         [InlineData(new[] { 50, 200 }, new[] { 20, 80 }, 50)] // the bright side is larger, so the image is reversed
         [InlineData(new[] { 10, 100, 200 }, new[] { 30, 30, 40 }, 200)]
+        [InlineData(new[] { 0, 100, 150 }, new[] { 10, 10, 80 }, 0)] // level 0 belongs to the dark class
         public void OtsuSplitsTheLevelsAndMakesTheMinorityWhite(int[] levelSet, int[] percent, int whiteLevel)
         {
             int[,] levels = new int[20, 100];
