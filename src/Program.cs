@@ -9,9 +9,8 @@ namespace ConsoleApp1
     {
         public static void Compute_MeanTextureDepth()
         {
-            var pm = new mMatrix();
-            var pm2 = new mTexture();
-            var pm3 = new mImageProcessing();
+            var Obj_Mtr = new mMatrix();
+            var Obj_ImPro = new mImageProcessing();
 
             // Input Pavement Image
             Console.WriteLine("Enter image location (e.g. D:/SPT_0.bmp):");
@@ -21,27 +20,27 @@ namespace ConsoleApp1
 
             Bitmap Img_Orig = new Bitmap(path_Pave);
             // Image Conversion to Gray Scale
-            Bitmap Img_Gray = pm3.ConvertToGrayScale(Img_Orig);
-            // Median filter with 5*5 patch
-            Bitmap Img_GrayMed = pm3.MedianFilterMeanPatch(Img_Gray, 5);
+            Bitmap Img_Gray = Obj_ImPro.ConvertToGrayScale(Img_Orig);
+            // Median filter with an 11*11 window (S = 5)
+            Bitmap Img_GrayMed = Obj_ImPro.MedianFilterMeanPatch(Img_Gray, 5);
             Img_Gray.Dispose();
             // Otsu Binarization
-            Bitmap Img_Bin = pm3.OtsuImageBinarization(Img_GrayMed);
+            Bitmap Img_Bin = Obj_ImPro.OtsuImageBinarization(Img_GrayMed);
             Img_GrayMed.Dispose();
             int Height = Img_Bin.Height;
             int Width = Img_Bin.Width;
-            int[,] Img_BinMat = pm3.ConvertGrayImageToMatrix(Img_Bin);
+            int[,] Img_BinMat = Obj_ImPro.ConvertGrayImageToMatrix(Img_Bin);
             // Otsu output is taken to be 0 or 255, and the patch is taken to cover the image
             // centre; if the centre pixel is 0 the image is reversed so the patch becomes
             // non-zero.
             if (Img_BinMat[(Height / 2), (Width / 2)] == 0)
             {
-                Bitmap Img_BinRev = pm3.ReverseImage(Img_Bin);
+                Bitmap Img_BinRev = Obj_ImPro.ReverseImage(Img_Bin);
                 Img_Bin.Dispose();
                 Img_Bin = Img_BinRev;
             }
             // get pavement selected binary image pMatrix
-            Img_BinMat = pm3.ConvertGrayImageToMatrix(Img_Bin);
+            Img_BinMat = Obj_ImPro.ConvertGrayImageToMatrix(Img_Bin);
             Img_Bin.Dispose();
 
             // Define Sobel operators        
@@ -49,10 +48,10 @@ namespace ConsoleApp1
             double[,] s_y = { { -1, -2, -1}, { 0, 0, 0}, { 1, 2, 1 } };
 
             // Zero Padding
-            int[,] Img_BinMatPad = pm3.ZerosPatchMatrix(Img_BinMat, 1);
+            int[,] Img_BinMatPad = Obj_ImPro.ZerosPatchMatrix(Img_BinMat, 1);
 
             // Find Boundary 
-            double[,] Img_Bound = pm.CreatZerosMatrix(Height, Width);
+            double[,] Img_Bound = Obj_Mtr.CreatZerosMatrix(Height, Width);
             int Len_S = 1;
             List<int[,]> Boundary = new List<int[,]>();
             int Bw = 2;
@@ -64,10 +63,10 @@ namespace ConsoleApp1
                     int jPad = j + 1;
                     // Indices are shifted by one because the matrix was zero-padded by Len_S = 1,
                     // so the 3x3 window at border pixels stays inside the array.
-                    int[,] mat1 = pm3.ExtractKernelMatrix(Img_BinMatPad, Len_S, iPad, jPad);
-                    double[,] mat2 = pm.ConvertIntToDouble(mat1);
-                    double G_x = pm.DotProduct2Matrix(mat2, s_x);
-                    double G_y = pm.DotProduct2Matrix(mat2, s_y);
+                    int[,] Kernel = Obj_ImPro.ExtractKernelMatrix(Img_BinMatPad, Len_S, iPad, jPad);
+                    double[,] Kernel_f = Obj_Mtr.ConvertIntToDouble(Kernel);
+                    double G_x = Obj_Mtr.DotProduct2Matrix(Kernel_f, s_x);
+                    double G_y = Obj_Mtr.DotProduct2Matrix(Kernel_f, s_y);
                     double G_xy = Math.Sqrt(Math.Pow(G_x, 2) + Math.Pow(G_y, 2));
                     // Any non-zero Sobel response is set to 255, so edge strength is dropped and
                     // only edge presence is kept.
@@ -84,28 +83,26 @@ namespace ConsoleApp1
                         {
                             // Points are stored as {x, y}, i.e. {column, row}, to line up with
                             // mat_c = {x_c, y_c} in the radius loop.
-                            int[,] mat3 = { { j, i } };
-                            Boundary.Add(mat3);
+                            int[,] Point = { { j, i } };
+                            Boundary.Add(Point);
                         }
                     }
                 }
             }
-            int[,] Img_Bound_Int = pm.ConvertDoubleToInt(Img_Bound);
+            int[,] Img_Bound_Int = Obj_Mtr.ConvertDoubleToInt(Img_Bound);
             // remove boundary edges
-            Img_Bound_Int = pm3.RemoveEdge(Img_Bound_Int, Bw);
-            Bitmap Img_Edges = pm3.ConvertGrayScaleMatrixToGrayImage(Img_Bound_Int);
+            Img_Bound_Int = Obj_ImPro.RemoveEdge(Img_Bound_Int, Bw);
+            Bitmap Img_Edges = Obj_ImPro.ConvertGrayScaleMatrixToGrayImage(Img_Bound_Int);
 
-            int[,] Img_BInv = new int[Height, Width];
-            List<int> x_cor = new List<int>();
-            List<int> y_cor = new List<int>();
-            // invert binary image
+            int[,] Img_Mask = new int[Height, Width];
+            // binary image as 0 and 1
             for (int i = 0; i < Height; i++)
             {
                 for (int j = 0; j < Width; j++)
                 {
                     if (Img_BinMat[i, j] > 0)
                     {
-                        Img_BInv[i, j] = 1;
+                        Img_Mask[i, j] = 1;
                     }
                 }
             }
@@ -114,12 +111,12 @@ namespace ConsoleApp1
             List<int> x_cor_candid = new List<int>();
             for (int j = 0; j < Width; j++)
             {
-                int sswt = 0;
+                int ColumnSum = 0;
                 for (int i = 0; i < Height; i++)
                 {
-                    sswt = sswt + Img_BinMat[i, j];
+                    ColumnSum = ColumnSum + Img_BinMat[i, j];
                 }
-                if (sswt > 0)
+                if (ColumnSum > 0)
                 {
                     x_cor_candid.Add(j);
                 }
@@ -133,13 +130,13 @@ namespace ConsoleApp1
             {
                 for (int i = 0; i < Height; i++)
                 {
-                    B_sum[j] = B_sum[j] + Img_BInv[i, j];
+                    B_sum[j] = B_sum[j] + Img_Mask[i, j];
                 }
                 if (B_sum[j] > B_max)
                 {
                    B_max = B_sum[j];
                 }
-                B_total = B_total + Convert.ToDouble(B_sum[j]);
+                B_total = B_total + B_sum[j];
             }
 
             // get all x coordinates
@@ -149,8 +146,8 @@ namespace ConsoleApp1
                 x_cor_all[j] = j;
             }
 
-            // get y pixels count of pavement in each slice
-            int[] idxx = new int[Width];
+            // get the top row of the patch in each column
+            int[] Top_Idx = new int[Width];
 
             int Idx_Max = x_cor_candid.Count;
             for (int i = 0; i < Idx_Max; i++)
@@ -159,11 +156,11 @@ namespace ConsoleApp1
                 int Idx = 0;
                 // Runs only for columns in x_cor_candid, which hold at least one non-zero pixel,
                 // so the scan stops inside the column.
-                while (Img_BInv[Idx, j] == 0)
+                while (Img_Mask[Idx, j] == 0)
                 {
                     Idx = Idx + 1;
                 }
-                idxx[j] = Idx;
+                Top_Idx[j] = Idx;
             }
 
             // get y coordinates
@@ -172,7 +169,7 @@ namespace ConsoleApp1
             {
                 // B_sum[j] / 2 is integer division before the conversion, so odd counts lose the
                 // half pixel; e.g. top row 40 with 25 patch pixels gives 52, not 52.5.
-                y_cor_all[j] = Convert.ToDouble(idxx[j]) + Convert.ToDouble(B_sum[j] / 2);
+                y_cor_all[j] = Convert.ToDouble(Top_Idx[j]) + Convert.ToDouble(B_sum[j] / 2);
             }
 
             // compute central coordinates
@@ -189,7 +186,7 @@ namespace ConsoleApp1
             double y_c = sumY/B_total;
             Console.WriteLine("x_c = {0}. y_c = {1}.", x_c, y_c);
 
-            double Rad_mean = 0;
+            double Rad_sum = 0;
             int Num_allboundaryPoints = Boundary.Count;
             double[,] mat_c = { { x_c, y_c } };
 
@@ -199,12 +196,12 @@ namespace ConsoleApp1
                 double rad = 0;
                 for(int j =0; j < 2; j++)
                 {
-                    rad = rad + Math.Pow((Convert.ToDouble(Boundary[i][0, j])-mat_c[0,j]), 2);
+                    rad = rad + Math.Pow((Boundary[i][0, j]-mat_c[0,j]), 2);
                 }
-                Rad_mean = Rad_mean + Math.Sqrt(rad);
+                Rad_sum = Rad_sum + Math.Sqrt(rad);
             }
             // With no boundary points this is 0/0 and rad_mean becomes NaN.
-            double rad_mean = Rad_mean / Convert.ToDouble(Num_allboundaryPoints);
+            double rad_mean = Rad_sum / Num_allboundaryPoints;
             // A NaN radius cannot be drawn or classed.
             if (Num_allboundaryPoints == 0)
             {
@@ -213,7 +210,7 @@ namespace ConsoleApp1
                 return;
             }
 
-            Bitmap Img_Circle = pm3.DrawCircle(Img_Orig, Convert.ToInt32(x_c), Convert.ToInt32(y_c), Convert.ToInt32(rad_mean), false, Color.Red, 1, Color.Red);
+            Bitmap Img_Circle = Obj_ImPro.DrawCircle(Img_Orig, Convert.ToInt32(x_c), Convert.ToInt32(y_c), Convert.ToInt32(rad_mean), false, Color.Red, 1, Color.Red);
             Img_Orig.Dispose();
 
             // scaleFactor is taken as millimetres per pixel, so radius is in mm.
@@ -238,14 +235,14 @@ namespace ConsoleApp1
         {
             Stopwatch time = Stopwatch.StartNew();
             // ARCSLBP or LTP writes that feature dataset; with no argument the mean texture depth runs.
-            var pm2 = new mTexture();
+            var Obj_Texture = new mTexture();
             if (args.Length > 0 && args[0] == "ARCSLBP")
             {
-                pm2.ExtractData_Color_ARCSLBP();
+                Obj_Texture.ExtractData_Color_ARCSLBP();
             }
             else if (args.Length > 0 && args[0] == "LTP")
             {
-                pm2.ExtractData_Color_LTP();
+                Obj_Texture.ExtractData_Color_LTP();
             }
             else
             {
