@@ -61,17 +61,12 @@ namespace ConsoleApp1
             mMatrix mm = new mMatrix();
             int[,] Input_Image = ConvertGrayImageToMatrix(GrayImage);
 
-            int KS = (2 * S + 1); //KERNEL SIZE 
             int M = Input_Image.GetLength(0);
             int N = Input_Image.GetLength(1);
 
 
 
-            int w = M + S * 2;
-            int h = N + S * 2;
-
-            int[,] Input_Image_EXT = new int[w, h];
-            Input_Image_EXT = MeanPatchMatrix(Input_Image, S);
+            int[,] Input_Image_EXT = MeanPatchMatrix(Input_Image, S);
             int[,] Median_Filtered_Mean_Patched = new int[M, N];
             for (int i = 0; i < M; i++)
             {
@@ -82,8 +77,7 @@ namespace ConsoleApp1
                     // columns 0..2.
                     int I = i + S;
                     int J = j + S;
-                    int[,] Kernel = new int[KS, KS];
-                    Kernel = ExtractKernelMatrix(Input_Image_EXT, S, I, J);
+                    int[,] Kernel = ExtractKernelMatrix(Input_Image_EXT, S, I, J);
                     int[] Kernel_VEC = mm.ConvertMatrixToVector(Kernel);
                     // The median of the 9 values of a 3x3 window is the fifth smallest.
                     Median_Filtered_Mean_Patched[i, j] = Convert.ToInt32(mm.MedianOfVector(Kernel_VEC));
@@ -244,14 +238,14 @@ namespace ConsoleApp1
             //Th_Set is ascending sorted from 0 to 255 
             int[,] IM_MAT = ConvertGrayImageToMatrix(ImageGray);
             int L = 255+1; //++ is because we need to cover the 255 itself
-            int M = IM_MAT.GetLength(0); //width of image
-            int N = IM_MAT.GetLength(1); //height of image
+            int M = IM_MAT.GetLength(0); //height of image
+            int N = IM_MAT.GetLength(1); //width of image
             int MN = M * N;
 
 
             // The histogram has L + 1 = 257 slots, indexed directly by the red-channel value
             // (0..255).
-            int[] nCounts = new int[L + 1]; //holder for the maximum number represented by a bit
+            int[] nCounts = new int[L + 1];
 
             for (int xRange = 0; xRange < M; xRange++)
             {
@@ -274,13 +268,13 @@ namespace ConsoleApp1
             mMatrix mMatrix_Obj = new mMatrix();
             int LargestMatValue = mMatrix_Obj.FindMaxMatrix(IM_MAT);
             int I = 0;
-            bool IcantBelieveIt = false;
+            bool FoundNonZero = false;
             //now find the first non zero element
-            while ((!IcantBelieveIt) && (I < L+1))
+            while ((!FoundNonZero) && (I < L+1))
             {
                 if (pixel_number[I] != 0)
                 {
-                    IcantBelieveIt = true;
+                    FoundNonZero = true;
                 }
                 else
                 {
@@ -620,13 +614,13 @@ namespace ConsoleApp1
         /// </summary>
         public List<int[,]> ConvertRgbImageToMatrices(Bitmap ImageX)
         {
-            int ImWidth = ImageX.Height;
-            int ImLength = ImageX.Width;
+            int ImHeight = ImageX.Height;
+            int ImWidth = ImageX.Width;
             Color PixelsRgbValue;//RGB value of the current pixel
-            int[,] RedImMat = new int[ImWidth, ImLength];
-            for (int i = 0; i < ImWidth; i++)
+            int[,] RedImMat = new int[ImHeight, ImWidth];
+            for (int i = 0; i < ImHeight; i++)
             {
-                for (int j = 0; j < ImLength; j++)
+                for (int j = 0; j < ImWidth; j++)
                 {
                     PixelsRgbValue = ImageX.GetPixel(j, i);
                     //NOTE IN DRAWING LIBRARY BITMAPS (IMAGES) ARE ORGANIZED AS GETPIXEL(width,height)---> reshape matrix before appending
@@ -635,10 +629,10 @@ namespace ConsoleApp1
                 }
             }
 
-            int[,] GreenImMat = new int[ImWidth, ImLength];
-            for (int i = 0; i < ImWidth; i++)
+            int[,] GreenImMat = new int[ImHeight, ImWidth];
+            for (int i = 0; i < ImHeight; i++)
             {
-                for (int j = 0; j < ImLength; j++)
+                for (int j = 0; j < ImWidth; j++)
                 {
                     PixelsRgbValue = ImageX.GetPixel(j, i);
                     //NOTE IN DRAWING LIBRARY BITMAPS (IMAGES) ARE ORGANIZED AS GETPIXEL(width,height)---> reshape matrix before appending
@@ -646,10 +640,10 @@ namespace ConsoleApp1
                 }
             }
 
-            int[,] BlueImMat = new int[ImWidth, ImLength];
-            for (int i = 0; i < ImWidth; i++)
+            int[,] BlueImMat = new int[ImHeight, ImWidth];
+            for (int i = 0; i < ImHeight; i++)
             {
-                for (int j = 0; j < ImLength; j++)
+                for (int j = 0; j < ImWidth; j++)
                 {
                     PixelsRgbValue = ImageX.GetPixel(j, i);
                     //NOTE IN DRAWING LIBRARY BITMAPS (IMAGES) ARE ORGANIZED AS GETPIXEL(width,height)---> reshape matrix before appending
@@ -658,10 +652,10 @@ namespace ConsoleApp1
             }
 
 
-            int[,] AlphaImMat = new int[ImWidth, ImLength];
-            for (int i = 0; i < ImWidth; i++)
+            int[,] AlphaImMat = new int[ImHeight, ImWidth];
+            for (int i = 0; i < ImHeight; i++)
             {
-                for (int j = 0; j < ImLength; j++)
+                for (int j = 0; j < ImWidth; j++)
                 {
                     PixelsRgbValue = ImageX.GetPixel(j, i);
                     //NOTE IN DRAWING LIBRARY BITMAPS (IMAGES) ARE ORGANIZED AS GETPIXEL(width,height)---> reshape matrix before appending
@@ -682,13 +676,13 @@ namespace ConsoleApp1
         /// </summary>
         public int[,] ConvertGrayImageToMatrix(Bitmap GrayImage)
         {
-            int ImWidth = GrayImage.Height;
-            int ImLength = GrayImage.Width;
+            int ImHeight = GrayImage.Height;
+            int ImWidth = GrayImage.Width;
             Color PixelsRgbValue;//RGB value of the current pixel
-            int[,] GrayImMat = new int[ImWidth, ImLength];
-            for (int i = 0; i < ImWidth; i++)
+            int[,] GrayImMat = new int[ImHeight, ImWidth];
+            for (int i = 0; i < ImHeight; i++)
             {
-                for (int j = 0; j < ImLength; j++)
+                for (int j = 0; j < ImWidth; j++)
                 {
                     PixelsRgbValue = GrayImage.GetPixel(j, i);
                     //NOTE IN DRAWING LIBRARY BITMAPS (IMAGES) ARE ORGANIZED AS GETPIXEL(width,height)---> reshape matrix before processing
@@ -710,15 +704,15 @@ namespace ConsoleApp1
 
             int M = Gray_Scale_Matrix.GetLength(0);
             int N = Gray_Scale_Matrix.GetLength(1);
-            Bitmap ImageXPlusImageY = new Bitmap(M, N);
+            Bitmap GrayImage = new Bitmap(M, N);
             for (int i = 0; i < M; i++)
             {
                 for (int j = 0; j < N; j++)
                 {
-                    ImageXPlusImageY.SetPixel(i, j, Color.FromArgb(255, Gray_Scale_Matrix[i, j], Gray_Scale_Matrix[i, j], Gray_Scale_Matrix[i, j]));
+                    GrayImage.SetPixel(i, j, Color.FromArgb(255, Gray_Scale_Matrix[i, j], Gray_Scale_Matrix[i, j], Gray_Scale_Matrix[i, j]));
                 }
             }
-            return ImageXPlusImageY;
+            return GrayImage;
         }
 
         public Bitmap ConvertToGrayScale(Bitmap InputIm)
@@ -729,12 +723,12 @@ namespace ConsoleApp1
 
             Color pixelColor;
 
-            for (int x = 0; x < h; x++)
+            for (int y = 0; y < h; y++)
             {
-                for (int y = 0; y < w; y++)
+                for (int x = 0; x < w; x++)
                 {
 
-                    pixelColor = InputIm.GetPixel(y, x);
+                    pixelColor = InputIm.GetPixel(x, y);
 
                     int A = pixelColor.A;
                     int R = pixelColor.R;
@@ -746,7 +740,7 @@ namespace ConsoleApp1
 
 
                     // Alpha is kept. Only the colour channels become grey.
-                    grayScale.SetPixel(y, x, Color.FromArgb(A, avg, avg, avg));
+                    grayScale.SetPixel(x, y, Color.FromArgb(A, avg, avg, avg));
 
                 }
             }
@@ -758,7 +752,7 @@ namespace ConsoleApp1
         {
             int w = InputIm.Width;
             int h = InputIm.Height;
-            Bitmap grayScale = new Bitmap(w, h);
+            Bitmap ReversedImage = new Bitmap(w, h);
             int revR, revG, revB;
 
             Color pixelColor;
@@ -781,12 +775,12 @@ namespace ConsoleApp1
                     revG = 255 - G;
                     revB = 255 - B;
                     
-                    grayScale.SetPixel(x, y, Color.FromArgb(A, revR, revG, revB));
+                    ReversedImage.SetPixel(x, y, Color.FromArgb(A, revR, revG, revB));
 
                 }
             }
 
-            return grayScale;
+            return ReversedImage;
         }
         public Bitmap DrawEllipse(Bitmap Map, int x, int y, int w, int h, bool Filled,
                                     Color DrawColor, int LineWidth, Color FillColor)
@@ -840,19 +834,19 @@ namespace ConsoleApp1
             using (Graphics g = Graphics.FromImage(myMap))
             {
 
-                Pen blackPen = new Pen(Color.White, 1);
+                Pen whitePen = new Pen(Color.White, 1);
                 Rectangle Rect = new Rectangle(x, y, width, height);
 
                 //Remember order of width for image is (x,y,w,h) and order of width for rectangle is (x,y,w,h) 
                 //that is the same you dont need to change the order for drawing rectangle on an image
-                g.DrawRectangle(blackPen, Rect);
+                g.DrawRectangle(whitePen, Rect);
 
                 SolidBrush brsh = new SolidBrush(Color.White);
                 // The white fill goes over the white outline, giving a solid white block of width
                 // x height.
                 g.FillRectangle(brsh, Rect);
                 brsh.Dispose();
-                blackPen.Dispose();
+                whitePen.Dispose();
 
             }
             return myMap;
@@ -867,13 +861,13 @@ namespace ConsoleApp1
             using (Graphics g = Graphics.FromImage(myMap))
             {
 
-                Pen blackPen = new Pen(Color.Red, 1);
+                Pen redPen = new Pen(Color.Red, 1);
                 Rectangle Rect = new Rectangle(x, y, width, height);
 
                 //Remember order of width for image is (x,y,w,h) and order of width for rectangle is (x,y,w,h) 
                 //that is the same you dont need to change the order for drawing rectangle on an image
-                g.DrawRectangle(blackPen, Rect);
-                blackPen.Dispose();
+                g.DrawRectangle(redPen, Rect);
+                redPen.Dispose();
 
 
             }
