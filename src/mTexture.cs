@@ -42,23 +42,23 @@ namespace ConsoleApp1
 
                     System.Drawing.Bitmap ImageX_GS = Obj_ImPro.ConvertToGrayScale(ImageX);
 
-                    List<double[,]> A1 = ARCS_LocalBinaryPatternImage(ImageX_GS);
-                    double[,] ARCSLBP_A = A1[0];
-                    double[,] ARCSLBP_R = A1[1];
+                    List<double[,]> ARCSLBP = ARCS_LocalBinaryPatternImage(ImageX_GS);
+                    double[,] ARCSLBP_A = ARCSLBP[0];
+                    double[,] ARCSLBP_R = ARCSLBP[1];
 
                     double[,] ColorTexture = ExtractColorTexture(ImageX);
 
                     // Column order must match NoOfTextures: colour first, then A, then R.
-                    double[,] XX = Obj_Mtr.Append_Two_Matrix_Xaxis(ColorTexture, ARCSLBP_A);
-                    XX = Obj_Mtr.Append_Two_Matrix_Xaxis(XX, ARCSLBP_R);
-                    double[,] XXX = new double[1, NoOfTextures + 1];
+                    double[,] Features = Obj_Mtr.Append_Two_Matrix_Xaxis(ColorTexture, ARCSLBP_A);
+                    Features = Obj_Mtr.Append_Two_Matrix_Xaxis(Features, ARCSLBP_R);
+                    double[,] LabelledRow = new double[1, NoOfTextures + 1];
                     for (int l = 0; l < NoOfTextures; l++)
                     {
-                        XXX[0, l] = XX[0, l];
+                        LabelledRow[0, l] = Features[0, l];
                     }
                     // The class index i is stored as the label.
-                    XXX[0, NoOfTextures] = i;
-                    ExtractedData = Obj_Mtr.Append_Two_Matrix_Yaxis(ExtractedData, XXX);
+                    LabelledRow[0, NoOfTextures] = i;
+                    ExtractedData = Obj_Mtr.Append_Two_Matrix_Yaxis(ExtractedData, LabelledRow);
                     ImageX.Dispose();
                     ImageX_GS.Dispose();
                 }
@@ -103,14 +103,14 @@ namespace ConsoleApp1
 
                     double[,] ColorTexture = ExtractColorTexture(ImageX);
 
-                    double[,] XX = Obj_Mtr.Append_Two_Matrix_Xaxis(ColorTexture, LTP);
-                    double[,] XXX = new double[1, NoOfTextures + 1];
+                    double[,] Features = Obj_Mtr.Append_Two_Matrix_Xaxis(ColorTexture, LTP);
+                    double[,] LabelledRow = new double[1, NoOfTextures + 1];
                     for (int l = 0; l < NoOfTextures; l++)
                         {
-                        XXX[0, l] = XX[0, l];
+                        LabelledRow[0, l] = Features[0, l];
                         }
-                    XXX[0, NoOfTextures] = i;
-                    ExtractedData = Obj_Mtr.Append_Two_Matrix_Yaxis(ExtractedData, XXX);
+                    LabelledRow[0, NoOfTextures] = i;
+                    ExtractedData = Obj_Mtr.Append_Two_Matrix_Yaxis(ExtractedData, LabelledRow);
                     ImageX.Dispose();
                     ImageX_GS.Dispose();
                 }
@@ -380,7 +380,6 @@ namespace ConsoleApp1
 
 
 
-            int Kernel_Size = 3;
             int RowSize = ImageMatrix.GetLength(0);
             int ColSize = ImageMatrix.GetLength(1);
             int PadSize = 1;
@@ -394,8 +393,7 @@ namespace ConsoleApp1
                 {
                     int I = i + PadSize;
                     int J = j + PadSize;
-                    int[,] Xpx = new int[Kernel_Size, Kernel_Size];
-                    Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
+                    int[,] Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
 
                     LocalPatternDecimal_A[i, j] = Attractive_CS_LBP_1Block(Xpx, ImageMatrix);
                     LocalPatternDecimal_R[i, j] = Repulsive_CS_LBP_1Block(Xpx, ImageMatrix);
@@ -461,7 +459,6 @@ namespace ConsoleApp1
 
 
 
-            int Kernel_Size = 3;
             int RowSize = ImageMatrix.GetLength(0);
             int ColSize = ImageMatrix.GetLength(1);
             int PadSize = 1;
@@ -477,8 +474,7 @@ namespace ConsoleApp1
                     // matrix.
                     int I = i + PadSize;
                     int J = j + PadSize;
-                    int[,] Xpx = new int[Kernel_Size, Kernel_Size];
-                    Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
+                    int[,] Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
 
                     LocalPatternDecimal_A[i, j] = Attractive_CS_LBP_1Block(Xpx, ImageMatrix);
                     LocalPatternDecimal_R[i, j] = Repulsive_CS_LBP_1Block(Xpx, ImageMatrix);
@@ -573,8 +569,7 @@ namespace ConsoleApp1
             int[] t = new int[7];
             for (int i = 0; i < 7; i++)
             {
-                int _i_ = 6 - i;
-                t[i] = Convert.ToInt32(Math.Pow(2, _i_));
+                t[i] = Convert.ToInt32(Math.Pow(2, 6 - i));
             }
 
             int SUM = 0;
@@ -624,8 +619,7 @@ namespace ConsoleApp1
             int[] t = new int[7];
             for (int i = 0; i < 7; i++)
             {
-                int _i_ = 6 - i;
-                t[i] = Convert.ToInt32(Math.Pow(2, _i_));
+                t[i] = Convert.ToInt32(Math.Pow(2, 6 - i));
             }
 
             int SUM = 0;
@@ -893,7 +887,6 @@ namespace ConsoleApp1
 
 
 
-            int Kernel_Size = 3;
             int RowSize = ImageMatrix.GetLength(0);
             int ColSize = ImageMatrix.GetLength(1);
             int PadSize = 1;
@@ -906,8 +899,7 @@ namespace ConsoleApp1
                 {
                     int I = i + PadSize;
                     int J = j + PadSize;
-                    int[,] Xpx = new int[Kernel_Size, Kernel_Size];
-                    Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
+                    int[,] Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
 
                     LocalPatternDecimal[i, j] = LocalTernaryPattern_Upper_1Block(Xpx);
                 }
@@ -957,7 +949,6 @@ namespace ConsoleApp1
 
 
 
-            int Kernel_Size = 3;
             int RowSize = ImageMatrix.GetLength(0);
             int ColSize = ImageMatrix.GetLength(1);
             int PadSize = 1;
@@ -970,8 +961,7 @@ namespace ConsoleApp1
                 {
                     int I = i + PadSize;
                     int J = j + PadSize;
-                    int[,] Xpx = new int[Kernel_Size, Kernel_Size];
-                    Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
+                    int[,] Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
 
                     LocalPatternDecimal[i, j] = LocalTernaryPattern_Lower_1Block(Xpx);
                 }
@@ -1141,8 +1131,6 @@ namespace ConsoleApp1
             P[0, 6] = X[0, 1];
             P[0, 7] = X[0, 0];
 
-            int gc = X[1, 1];
-
             int[,] HighOrder = new int[1, 8];
             // This builds HighOrder = {0,7,6,5,4,3,2,1}. Bit i then compares P[7-i] with
             // P[HighOrder[i]], so bit 0 is P7 vs P0, bit 1 is P6 vs P7, and so on down to P0 vs
@@ -1196,8 +1184,6 @@ namespace ConsoleApp1
             P[0, 5] = X[2, 0];
             P[0, 6] = X[2, 1];
             P[0, 7] = X[2, 2];
-
-            int gc = X[1, 1];
 
             // HighOrder1 = {0,6,4,2}: slot 3-(i-1) receives (2*i) mod 8.
             int[,] HighOrder1 = new int[1, 4];
@@ -1288,8 +1274,6 @@ namespace ConsoleApp1
             P[0, 6] = X[2, 1];
             P[0, 7] = X[2, 2];
 
-            int gc = X[1, 1];
-
             // HighOrder[7 - i] = (3*i) mod 8. For example, i = 3 gives 9 mod 8 = 1, stored at slot
             // 4.
             int[,] HighOrder = new int[1, 8];
@@ -1297,7 +1281,7 @@ namespace ConsoleApp1
             {
                 int Rem = 0;
                 Math.DivRem(3 * i, 8, out Rem);
-                HighOrder[0, 7 - (i)] = Rem;
+                HighOrder[0, 7 - i] = Rem;
             }
 
             // LowOrder[7 - i] = (3*(i+1)) mod 8, always three ring steps after the matching
@@ -1307,7 +1291,7 @@ namespace ConsoleApp1
             {
                 int Rem = 0;
                 Math.DivRem(3 * (i + 1), 8, out Rem);
-                LowOrder[0, 7 - (i)] = Rem;
+                LowOrder[0, 7 - i] = Rem;
             }
 
             int[,] X_order = new int[1, 8];
@@ -1352,7 +1336,6 @@ namespace ConsoleApp1
 
 
 
-            int Kernel_Size = 3;
             int RowSize = ImageMatrix.GetLength(0);
             int ColSize = ImageMatrix.GetLength(1);
             int PadSize = 1;
@@ -1365,8 +1348,7 @@ namespace ConsoleApp1
                 {
                     int I = i + PadSize;
                     int J = j + PadSize;
-                    int[,] Xpx = new int[Kernel_Size, Kernel_Size];
-                    Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
+                    int[,] Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
 
                     if (CaseUsed == "BGC_1")
                     {
@@ -1427,8 +1409,6 @@ namespace ConsoleApp1
             P[0, 6] = X[2, 1];
             P[0, 7] = X[2, 2];
 
-            int center = X[1, 1];
-
             int SUM = 0;
 
             for (int i = 0; i < 4; i++)
@@ -1459,7 +1439,6 @@ namespace ConsoleApp1
 
 
 
-            int Kernel_Size = 3;
             int RowSize = ImageMatrix.GetLength(0);
             int ColSize = ImageMatrix.GetLength(1);
             int PadSize = 1;
@@ -1472,8 +1451,7 @@ namespace ConsoleApp1
                 {
                     int I = i + PadSize;
                     int J = j + PadSize;
-                    int[,] Xpx = new int[Kernel_Size, Kernel_Size];
-                    Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
+                    int[,] Xpx = Obj_ImPro.ExtractKernelMatrix(p_OuterPadded, PadSize, I, J);
 
                     LocalPatternDecimal[i, j] = CS_LocalBinaryPattern_1Block(Xpx);
                 }
