@@ -92,26 +92,16 @@ namespace ConsoleApp1
             return Convert.ToInt32(SUM / V.Length);
         }
 
-        public double MedianOfVector(int[] V)
-        {
-            double[] V_f = new double[V.Length];
-            for (int i = 0; i < V.Length; i++)
-            {
-                V_f[i] = Convert.ToDouble(V[i]);
-            }
-            return MedianOfVector(V_f);
-        }
-
         /// <summary>
         /// The middle value of the sorted values, or the mean of the two middle ones for an even
         /// count. The sort works on a copy, so the caller's array is left as it was.
         /// </summary>
-        public double MedianOfVector(double[] V)
+        public double MedianOfVector(int[] V)
         {
             double[] Sorted = new double[V.Length];
             for (int i = 0; i < V.Length; i++)
             {
-                Sorted[i] = V[i];
+                Sorted[i] = Convert.ToDouble(V[i]);
             }
             Array.Sort(Sorted);
 

@@ -683,14 +683,7 @@ namespace ConsoleApp1
             mMatrix Obj_Matrix = new mMatrix();
             int[] X_v = Obj_Matrix.ConvertMatrixToVector(X);
 
-
-            double[] X_v_f = new double[X_v.Length];
-            for (int i = 0; i < X_v.Length; i++)
-            {
-                X_v_f[i] = Convert.ToDouble(X_v[i]);
-            }
-
-            return Convert.ToInt32(Obj_Matrix.MedianOfVector(X_v_f));
+            return Convert.ToInt32(Obj_Matrix.MedianOfVector(X_v));
         }
 
         /// <summary>
